@@ -1,0 +1,11 @@
+/// <summary>
+/// Turret firing direction; IDLE means the turret never fires.
+/// </summary>
+public enum FireballDirection
+{
+    UP,
+    RIGHT,
+    DOWN,
+    LEFT,
+    IDLE
+}
