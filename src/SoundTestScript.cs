@@ -5,13 +5,13 @@ public class SoundTestScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        
+        source = GetComponent<AudioSource>();
+        source.clip = clip;
     }
 
     // Update is called once per frame
     void Update()
     {
-        // The source is never assigned here, so the key has no effect unless it gets set.
         if(Input.GetKeyDown(HonkKey) && source != null)
         {
             source.Play();
