@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -57,16 +58,22 @@ public static class Program
     /// <summary>What a UI button's onClick does: calls a public method of a script on the active object, within a frame.</summary>
     static void Click(string name, string methodName)
     {
-        var method = GameObject.Find(name)?.GetComponents<MonoBehaviour>()
-            .Select(script => (script, method: script.GetType().GetMethod(methodName, Type.EmptyTypes)))
-            .FirstOrDefault(m => m.method != null);
-        if (method?.method == null)
+        foreach (var script in GameObject.Find(name)?.GetComponents<MonoBehaviour>() ?? [])
         {
-            Console.WriteLine($"no active object {name} with a public method {methodName}");
+            var method = script.GetType().GetMethod(methodName, Type.EmptyTypes);
+            if (method == null) continue;
+            try
+            {
+                method.Invoke(script, null);
+            }
+            catch (TargetInvocationException e)
+            {
+                Console.WriteLine($"{e.InnerException.GetType().Name} in {script.GetType().Name}.{methodName}: {e.InnerException.Message}");
+            }
+            Frames(1, new HashSet<KeyCode>());
             return;
         }
-        method.Value.method.Invoke(method.Value.script, null);
-        Frames(1, new HashSet<KeyCode>());
+        Console.WriteLine($"no active object {name} with a public method {methodName}");
     }
 
     /// <summary>What a player sees and hears: each object active in the hierarchy.</summary>
