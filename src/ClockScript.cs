@@ -106,10 +106,11 @@ public class ClockScript : MonoBehaviour
                     timestep = -timestep;
                     timeForward = !timeForward;
                     lastUsed = 1;
-                    // Unlike the other playback calls this one has no null check, so a missing
-                    // AudioSource throws here.
-                    source.clip = timeFlipClip;
-                    source.Play();
+                    if (source != null)
+                    {
+                        source.clip = timeFlipClip;
+                        source.Play();
+                    }
                     parent.sprite = timeForward ? forwardSprite : backwardSprite;
                 }
             }
@@ -153,8 +154,11 @@ public class ClockScript : MonoBehaviour
 
     private void TriggerExplosion()
     {
-        source.clip = explosionClip;
-        source.Play();
+        if (source != null)
+        {
+            source.clip = explosionClip;
+            source.Play();
+        }
         explosionScreen.SetActive(true);
         explosionActive = true;
     }

@@ -25,7 +25,11 @@ public class GameManagerScript : MonoBehaviour
     void Start()
     {
         // The last object to run Start becomes the instance; a duplicate loaded with a later scene
-        // replaces it.
+        // replaces it, and the one it replaces is destroyed.
+        if (instance != null)
+        {
+            Destroy(instance.gameObject);
+        }
         instance = this;
 
         DontDestroyOnLoad(this);

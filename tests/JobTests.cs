@@ -32,6 +32,10 @@ public class JobTests
         Assert.EndsWith("playing StartMusic", Game.Run("click Menu LoadFirstLevel", "show").Line("GameManager"));
         Assert.EndsWith("playing PostMusic", Game.Run("click GameManager PlayApo", "show").Line("GameManager"));
         Assert.EndsWith("playing StartMusic", Game.Run("click GameManager PlayStart", "show").Line("GameManager"));
+        Game.Start(2);
+        var shown = Game.Run("press Space", "press Escape", "wait 1", "show");
+        Assert.Single(shown.Split('\n'), line => line.StartsWith("GameManager "));
+        Assert.EndsWith("playing StartMusic", shown.Line("GameManager"));
     }
 
     [Fact]

@@ -21,6 +21,15 @@ public class RuleTests
     }
 
     [Fact]
+    public void ClockWithoutAudioSourceStillFlipsAndExplodes()
+    {
+        Game.Ready(2);
+        typeof(ClockScript).GetField("source", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(GameObject.Find("Clock").GetComponent<ClockScript>(), null);
+        Assert.EndsWith("sprite BackwardFace", Game.Run("press Space", "show").Line("Face"));
+        Assert.NotNull(Game.Run("wait 1600", "show").Line("ExplosionScreen"));
+    }
+
+    [Fact]
     public void FireballsRetraceWhenTimeRunsBackAndSpawnAtTheFarWall()
     {
         Game.Ready(2);
