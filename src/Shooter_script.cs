@@ -45,12 +45,12 @@ public class Shooter_script : MonoBehaviour
 				HasOppositeSpawner = false;
 				return;
 			}
-			Vector2 Direction = Hit.point - NormalSpawner;
-			float Length = Direction.magnitude;
-			Direction.Normalize();
+			Vector2 ToWall = Hit.point - NormalSpawner;
+			float Length = ToWall.magnitude;
+			ToWall.Normalize();
 			// Pulled 0.2 units short of the hit point so the spawned fireball is not placed inside
 			// the wall. With a wall 5 units away it appears 4.8 units out.
-			OppositeSpawner = NormalSpawner + Direction * (Length - 0.2f);
+			OppositeSpawner = NormalSpawner + ToWall * (Length - 0.2f);
 		}
     }
 
@@ -65,9 +65,9 @@ public class Shooter_script : MonoBehaviour
 		{
 			return;
 		}
-		float Time = Clock.GetTimeSinceStart();
-		float Diff = Time - LastFrameTime;
-		LastFrameTime = Time;
+		float ClockTime = Clock.GetTimeSinceStart();
+		float Diff = ClockTime - LastFrameTime;
+		LastFrameTime = ClockTime;
 		ShootCountdown -= Diff;
 		// Forward time fires from the turret whenever the countdown passes zero, then adds one
 		// period. With Frequency 1 and a step of 0.02 from 0.01, the countdown goes to -0.01, then
