@@ -8,7 +8,7 @@ public class WaterEffectScript : MonoBehaviour
     [SerializeField] Tilemap tilemap;
     [SerializeField] AudioClip waterClip;
     AudioSource source;
-    string lasTileName;
+    string lastTileName;
     public void Start()
     {
         source = GetComponent<AudioSource>();
@@ -20,8 +20,8 @@ public class WaterEffectScript : MonoBehaviour
         if(collision.gameObject.tag == "Player")
         {
             PlayerControllerScript player = collision.gameObject.GetComponent<PlayerControllerScript>();
-            var vectr = tilemap.WorldToCell(collision.gameObject.transform.position);
-            TileBase cur = tilemap.GetTile(vectr);
+            var cell = tilemap.WorldToCell(collision.gameObject.transform.position);
+            TileBase cur = tilemap.GetTile(cell);
             // Every frame starts from all directions allowed, so leaving a current tile or
             // crossing onto another current lifts the old restriction.
             player.AllowWalk();
