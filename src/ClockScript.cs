@@ -11,11 +11,11 @@ public class ClockScript : MonoBehaviour
     private bool timeForward = true;
     private float timestep = 1;
     private Transform clockTransform;
-    private float angle;
+    private float degreesPerSecond;
     private float timeSinceStart = 0;
     private const KeyCode timeChangeKey = KeyCode.Space;
     private readonly KeyCode exitKey = KeyCode.Escape;
-    private float lastUsed = 0;
+    private float flipCooldown = 0;
 
     //sprite
     [SerializeField] private UnityEngine.UI.Image parent;
@@ -56,9 +56,8 @@ public class ClockScript : MonoBehaviour
         {
             source.clip = cooldownClip;
         }
-        // Degrees per second for one full dial turn by the explosion, e.g. 30 s gives 12 degrees
-        // per second.
-        angle = 360 / explosionTime;
+        // One full dial turn by the explosion, e.g. 30 s gives 12 degrees per second.
+        degreesPerSecond = 360 / explosionTime;
         explosionScreen.SetActive(false);
     }
 
@@ -88,12 +87,12 @@ public class ClockScript : MonoBehaviour
         } 
         else
         {
-            transform.eulerAngles = new Vector3(0, 0, -timeSinceStart * angle);
+            transform.eulerAngles = new Vector3(0, 0, -timeSinceStart * degreesPerSecond);
             if (Input.GetKeyDown(timeChangeKey))
             {
-                // lastUsed is a cooldown in seconds; a press during it only plays the cooldown
-                // sound and leaves the direction unchanged.
-                if (lastUsed > 0)
+                // flipCooldown is in seconds; a press during it only plays the cooldown sound and
+                // leaves the direction unchanged.
+                if (flipCooldown > 0)
                 {
                     if (source != null)
                     {
@@ -105,7 +104,7 @@ public class ClockScript : MonoBehaviour
                 {
                     timestep = -timestep;
                     timeForward = !timeForward;
-                    lastUsed = 1;
+                    flipCooldown = 1;
                     if (source != null)
                     {
                         source.clip = timeFlipClip;
@@ -115,7 +114,7 @@ public class ClockScript : MonoBehaviour
                 }
             }
             timeSinceStart += timestep * Time.deltaTime;
-            lastUsed -= Time.deltaTime;
+            flipCooldown -= Time.deltaTime;
             // Rewinding past zero forces time forward again, so the level clock can't go below its
             // start.
             if (timeSinceStart < 0)
@@ -147,7 +146,7 @@ public class ClockScript : MonoBehaviour
     {
         timeSinceStart = 0;
         timestep = 1;
-        lastUsed = 0;
+        flipCooldown = 0;
         timeForward = true;
         parent.sprite = timeForward ? forwardSprite : backwardSprite;
     }
